@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using WeifenLuo.WinFormsUI.Docking;
 using ICSharpCode.TextEditor;
-using ICSharpCode.TextEditor.Gui.CompletionWindow;
 using ICSharpCode.TextEditor.Actions;
 using ICSharpCode.TextEditor.Document;
 
