@@ -514,7 +514,7 @@ namespace Uart_Debug
             dockPaneStripToolWindowGradient1.InactiveTabGradient = tabGradient7;
             dockPaneStripSkin1.ToolWindowGradient = dockPaneStripToolWindowGradient1;
             dockPanelSkin1.DockPaneStripSkin = dockPaneStripSkin1;
-            this.MaindockPanel1.Skin = dockPanelSkin1;
+            this.MaindockPanel1.Theme = new WeifenLuo.WinFormsUI.Docking.VS2005Theme();
             this.MaindockPanel1.TabIndex = 6;
             // 
             // timer1
