@@ -101,9 +101,9 @@ namespace Uart_Debug
         {
             InitializeComponent();
             docPathName = adocPathName;
-            // When the path contains no backslash, LastIndexOf returns -1 and the whole string
-            // becomes docName.
-            int stringIndex = docPathName.LastIndexOf('\\');
+            // docName follows the last '\' or '/'; with neither, LastIndexOfAny returns -1 and the
+            // whole string becomes docName.
+            int stringIndex = docPathName.LastIndexOfAny(new char[] { '\\', '/' });
             docName = docPathName.Substring(stringIndex + 1, docPathName.Length - stringIndex - 1);
             this.TabText = docName;
             if (System.IO.File.Exists(adocPathName))

@@ -25,9 +25,9 @@ namespace Uart_Debug
                 int pos;
                  if (projectPath != null)
                 {
-                    // With no '\' pos is -1 and the whole path becomes the name. "C:\w\app" gives
-                    // "C:\w\app\Debug\app.elf".
-                    pos = projectPath.LastIndexOf('\\');
+                    // The name follows the last '\' or '/'; with neither pos is -1 and the whole path
+                    // becomes the name. "C:\w\app" gives "C:\w\app\Debug\app.elf".
+                    pos = projectPath.LastIndexOfAny(new char[] { '\\', '/' });
                     projetName = projectPath.Substring(pos + 1, projectPath.Length - pos - 1);
                     elfFilePath = projectPath + @"\Debug\" + projetName + ".elf";
                     listFilePath = projectPath + @"\Debug\" + projetName +"_ForDebug.lst";
