@@ -55,6 +55,9 @@ namespace Uart_Debug
         // 退出调试器模式
         public static void QuitDebuger()
         {
+            // While a session is on, the board is told to leave debugging; x1 waits for no reply.
+            if (DebugerStatu != DEBUGER_STATU.nodebug)
+                ExecuteCommander("x1");
         }
 
         // 发送调试指令

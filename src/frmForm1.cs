@@ -73,6 +73,9 @@ namespace Uart_Debug
             // instead of creating a new one.
             frmDoc doc = frmDoc.GetInstance(fileName);
             doc.Show(MaindockPanel1, showstatu);
+            // The focus lets the editor's Enter make this the active document; under Mono, Show
+            // alone does not move it.
+            doc.Focus();
         }
 
         private void toolStripButton7_Click(object sender, EventArgs e)
