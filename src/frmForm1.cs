@@ -94,6 +94,11 @@ namespace Uart_Debug
             // only the button state from the lines above takes effect.
             if (!openProject()) return;
             changeSetting();
+            // A project that opened is written to the board first, then debugged, as set.
+            if (uart_debug._03_Form.AppSettings.Default.startDownLoadProgram)
+                toolStripButton12_Click(this, EventArgs.Empty);
+            if (uart_debug._03_Form.AppSettings.Default.startConnectDebuger)
+                connectDEBUGer();
         }
 
         public bool openProject()
@@ -736,11 +741,11 @@ namespace Uart_Debug
             bnt_runto.Visible = true;
             btn_stop.Visible = true;
             btn_track.Visible = true;
-            btn_setBreakPoint.Visible = false;
-            btn_cancelBreakPoint.Visible = false;
-            btn_setStartBreakPoint.Visible = false;
-            // The set-breakpoint button is made invisible on the line above, so this always yields
-            // -1. The visable argument does not change any button here.
+            btn_setBreakPoint.Visible = visable;
+            btn_cancelBreakPoint.Visible = visable;
+            btn_setStartBreakPoint.Visible = visable;
+            // The three breakpoint buttons follow visable; the margin click width is 18 only while
+            // the set-breakpoint button is shown and enabled, else -1.
             frmDoc.BreakPointClickWidth = ((btn_setBreakPoint.Visible == true) && (btn_setBreakPoint.Enabled == true)) ? 18 : -1;
         }
 
