@@ -25,9 +25,10 @@ namespace Uart_Debug
         {
             List<bp> lp;
             // Expects "path:file:row" form; with fewer than three colon-separated parts
-            // SplitStr[2] throws. Only the text after the last '/' is kept as the file name, so
-            // same-named files in different folders share one entry.
-            string[] SplitStr = Regex.Split(line, ":", RegexOptions.IgnoreCase);
+            // SplitStr[2] throws, and colons after the second stay in the row, as in a symbol
+            // "ns::f". Only the text after the last '/' is kept as the file name, so same-named
+            // files in different folders share one entry.
+            string[] SplitStr = line.Split(new char[] { ':' }, 3);
             string[] StrSplit = Regex.Split(SplitStr[1], "/", RegexOptions.IgnoreCase);
             string FileName = StrSplit[StrSplit.Length - 1];
 
@@ -53,8 +54,10 @@ namespace Uart_Debug
             List<bp> lp;
             string line = FileLines[startLine];
 
+            // "C:/dir/main.c:8" or, without a drive, "../dir/main.c:8": the file and the row are
+            // the last two parts.
             string[] SplitStr = Regex.Split(line, ":", RegexOptions.IgnoreCase);
-            string[] StrSplit = Regex.Split(SplitStr[1], "/", RegexOptions.IgnoreCase);
+            string[] StrSplit = Regex.Split(SplitStr[SplitStr.Length - 2], "/", RegexOptions.IgnoreCase);
             string FileName = StrSplit[StrSplit.Length - 1];
 
             if (!Listfile.ContainsKey(FileName))
@@ -65,7 +68,7 @@ namespace Uart_Debug
             else lp = Listfile[FileName];
 
             bpNum newbp = new bpNum();
-            newbp.Row = SplitStr[2];
+            newbp.Row = SplitStr[SplitStr.Length - 1];
 
             int intLine = startLine;
             string lineString;
@@ -78,11 +81,12 @@ namespace Uart_Debug
                 intLine++;
                 lineString = listFileLines[intLine];
                
-                // Address lines look like " 8000120:\t..." with the colon at column 8 and a tab at
-                // column 9; anything shorter or shaped differently is not an address line.
+                // Address lines look like " 8000120:\t..." or "20000120:\t..." with the colon at
+                // column 8 and a tab at column 9; anything shorter or shaped differently is not an
+                // address line.
                 if (lineString.Length >= 10 && lineString[8] == ':' && lineString[9] == '\t')
                 {
-                    sAddress = lineString.Substring(1, 7);
+                    sAddress = lineString.Substring(0, 8);
                     // Two 4-digit hex halfwords at columns 10 and 15; a 16-bit instruction leaves
                     // the second field blank, so it stays 0.
                     string strInstrction=lineString.Substring(10,4);
@@ -317,8 +321,8 @@ namespace Uart_Debug
         }
         /// <summary>
         /// Each line naming a source extension begins a block that runs up to the next such line. A
-        /// header on line 0 is never a block start (index1 != 0), and the final block is always
-        /// added, even when no header was found.
+        /// header on line 0 is never a block start (index1 != 0), and the final block is added
+        /// when a header was found.
         /// </summary>
         public static void FileLine2Address(List<string> extensionName)
         {
@@ -342,7 +346,8 @@ namespace Uart_Debug
                  }
                 i++;
             }
-            AddaLine(listFileLines, index1, listFileLines.Length-1);
+            if (index1 != 0)
+                AddaLine(listFileLines, index1, listFileLines.Length-1);
         }
         public static void symbol2Address(string testString1 = ">:")
         {
@@ -405,7 +410,7 @@ namespace Uart_Debug
             listFileLines = null;
         }
             /// <summary>
-            /// isok stays true from any earlier success, so a missing file can still return true.
+            /// A missing file returns false.
             /// </summary>
             public static bool OpenListFile(string filePath)
         {
@@ -414,11 +419,13 @@ namespace Uart_Debug
                 processAlistFile(filePath);
                 isok = true;
             }
+            else isok = false;
               return isok;
         }
         /// <summary>
         /// Runs objdump through cmd.exe so that the '&gt;' redirection writes the listing;
-        /// "&amp;exit" closes the shell, and ReadToEnd drains stdout before the wait. The result
+        /// "&amp;exit" closes the shell; stderr is drained in the background and ReadToEnd drains
+        /// stdout before the wait, so neither pipe can fill and block the tool. The result
         /// only checks that the file exists, which a stale listing from an earlier run also passes.
         /// </summary>
         public static bool CreatDebugListFile(string elffilePath, string listPath)
@@ -435,6 +442,7 @@ namespace Uart_Debug
                 proc.StartInfo.RedirectStandardError = true;
                 proc.StartInfo.CreateNoWindow = true;
                 proc.Start();
+                proc.BeginErrorReadLine();
                 proc.StandardInput.WriteLine(CombinationStr + "&exit");
                 proc.StandardInput.AutoFlush = true;
                 string res = proc.StandardOutput.ReadToEnd();
@@ -444,6 +452,7 @@ namespace Uart_Debug
                     isok = true;
                 else isok = false;
             }
+            else isok = false;
             return isok;
         }
     }

@@ -149,6 +149,9 @@ namespace Uart_Debug
             int findresult = frmDoc.findfrmDocbyDocName(this.docPathName);
             if (findresult != -1)
                 frmDoc.removeDocByindex(findresult);
+            // A closed document is no longer the one that commands act on.
+            if (activeDoc == this)
+                activeDoc = null;
         }
 
         public static void CloseAllfrmDoc(string[] except = null)

@@ -207,8 +207,8 @@ namespace Uart_Debug
                 string temp = uart_debug._03_Form.AppSettings.Default.startBreakPoint.ToString();
                 // Substring(2) drops the first two characters, which the check above expects to be
                 // the "0x" prefix, and parses the rest as hex. For example, "0x8000120" gives
-                // 0x8000120. uint.Parse throws on text that is not valid hex, such as "0xZZ".
-                addr = uint.Parse(temp.Substring(2), System.Globalization.NumberStyles.HexNumber);
+                // 0x8000120. Text that is not valid hex, such as "0xZZ", gives 0.
+                uint.TryParse(temp.Substring(2), System.Globalization.NumberStyles.HexNumber, null, out addr);
                 // An address that maps to no file line in the list file is discarded. Setting it
                 // to 0 makes the code fall back to main below.
                 if (ListFile.Address2FileLine(addr) == null)

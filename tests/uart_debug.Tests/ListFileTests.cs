@@ -1,4 +1,8 @@
+using System;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
 using Uart_Debug;
 using Xunit;
 
@@ -51,6 +55,55 @@ namespace uart_debug.Tests
             uint start = Sample.Address(19) + 2;
             Assert.Equal(1, ListFile.howMuchBLandBLX(start, ListFile.Address2EndAddress(start)));
             Assert.Equal(0, ListFile.howMuchBLandBLX(Sample.Address(8), ListFile.Address2EndAddress(Sample.Address(8))));
+        }
+
+        [Fact]
+        public void ListingsWithDrivelessHeadersOrWithoutLineInfoLoad()
+        {
+            string[] lines = File.ReadAllLines(project.ListFilePath);
+            string path = Path.Combine(Path.GetTempPath(), "uart_debug_test.lst");
+            uint main = ListFile.GetaSymbolAddress("main"), row8 = Sample.Address(8);
+
+            // A makefile build's headers, such as "../main.c:8".
+            File.WriteAllLines(path, lines.Select(l => l.Replace("C:/GEC/demo/", "../")));
+            ListFile.clear();
+            Assert.True(ListFile.OpenListFile(path));
+            Assert.Equal(row8, Sample.Address(8));
+
+            // Firmware built without line info: no headers; the symbols still map.
+            File.WriteAllLines(path, lines.Where(l => !l.StartsWith("C:/GEC/demo/")));
+            ListFile.clear();
+            Assert.True(ListFile.OpenListFile(path));
+            Assert.Equal(main, ListFile.GetaSymbolAddress("main"));
+            uint address;
+            Assert.Equal(2u, ListFile.CanBeABreakPoint("main.c", "8", out address));
+            File.Delete(path);
+        }
+
+        [Fact]
+        public async Task MakingTheListingDrainsTheToolsWarnings()
+        {
+            // An objdump that writes more warnings than a pipe holds before the listing.
+            string folder = Path.Combine(Path.GetTempPath(), "uart_debug_tool");
+            string tool = Path.Combine(folder, "arm-none-eabi-objdump");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(tool, "#!/bin/sh\nhead -c 200000 /dev/zero | tr '\\0' w >&2\n"
+                + "PATH=${PATH#*:} exec arm-none-eabi-objdump \"$@\"\n");
+            Process.Start("chmod", "+x " + tool).WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", folder + ":" + path);
+            try
+            {
+                File.Delete(project.ListFilePath);
+                Task<bool> made = Task.Run(() => ListFile.CreatDebugListFile(project.ElfFilePath, project.ListFilePath));
+                Assert.Same(made, await Task.WhenAny(made, Task.Delay(30000)));
+                Assert.True(await made);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+                Directory.Delete(folder, true);
+            }
         }
 
         [Fact]
