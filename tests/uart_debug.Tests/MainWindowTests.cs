@@ -9,14 +9,14 @@ using Settings = uart_debug._03_Form.AppSettings;
 namespace uart_debug.Tests
 {
     /// <summary>
-    /// The user's jobs through the main window, started as the program starts it: with the sample
+    /// What a user does through the main window, started as the program starts it: with the sample
     /// project as its argument, connecting to the board stand-in by itself.
     /// </summary>
-    public class JobTests : IDisposable
+    public class MainWindowTests : IDisposable
     {
         private frmForm1 form;
 
-        public JobTests()
+        public MainWindowTests()
         {
             Settings.Default.startBreakPoint = "main";
             Settings.Default.startConnectDebuger = true;
