@@ -648,7 +648,7 @@ namespace Uart_Debug
                     return;
 
                 // Only the document named "DEBUG_Message" has its dock state saved.
-                uart_debug_AppConfig.ms_frmOutput = DockState;
+                AppConfig.ms_frmOutput = DockState;
             }
         }
 

@@ -39,7 +39,7 @@ namespace Uart_Debug
                 mainfrmTree.rootNode = new TreeNode();
                 mainfrmTree.GetFiles(project.Path, mainfrmTree.rootNode, mainfrmTree.projectName);
                 mainfrmTree.createRootNode(mainfrmTree.rootNode);
-                mainfrmTree.Show(MaindockPanel1, uart_debug_AppConfig.ms_frmTree);
+                mainfrmTree.Show(MaindockPanel1, AppConfig.ms_frmTree);
                 // Double-clicking a file in the tree opens it through openDoc as a document tab.
                 mainfrmTree.do_MouseDoubleClick1 = new FrmTree.do_MouseDoubleClick(openDoc);
 
@@ -380,7 +380,7 @@ namespace Uart_Debug
             frmDoc doc = frmDoc.GetInstance(filename);
             if (visable)
             {
-                doc.Show(MaindockPanel1, uart_debug_AppConfig.ms_frmOutput);
+                doc.Show(MaindockPanel1, AppConfig.ms_frmOutput);
             }
             else
                 doc.Hide();
@@ -556,7 +556,7 @@ namespace Uart_Debug
                 frmDoc mfrm = frmDoc.GetInstance("DEBUG_Message");
                 if (uart_debug._03_Form.AppSettings.Default.showDEBUG_Message)
                 {
-                    mfrm.Show(MaindockPanel1, uart_debug_AppConfig.ms_frmOutput);
+                    mfrm.Show(MaindockPanel1, AppConfig.ms_frmOutput);
                 }
                 else
                     mfrm.Hide();
@@ -564,7 +564,7 @@ namespace Uart_Debug
                 mfrm = frmDoc.GetInstance("GEC_Message");
                 if (uart_debug._03_Form.AppSettings.Default.showGEC_Message)
                 {
-                    mfrm.Show(MaindockPanel1, uart_debug_AppConfig.ms_frmOutput);
+                    mfrm.Show(MaindockPanel1, AppConfig.ms_frmOutput);
                 }
                 else
                     mfrm.Hide();
@@ -572,7 +572,7 @@ namespace Uart_Debug
                 mfrm = frmDoc.GetInstance("CPU_Message");
                 if (uart_debug._03_Form.AppSettings.Default.showCPU_Message)
                 {
-                    mfrm.Show(MaindockPanel1, uart_debug_AppConfig.ms_frmOutput);
+                    mfrm.Show(MaindockPanel1, AppConfig.ms_frmOutput);
                 }
                 else
                     mfrm.Hide();
