@@ -105,7 +105,7 @@ namespace Uart_Debug
                          Instrction0 = uint.Parse(strInstrction1, System.Globalization.NumberStyles.HexNumber);
                         // The flag ORs the call kind (4 or 8) with the interrupt state (1) left by
                         // earlier lines, so bit 0 marks code after a disable.
-                        newbp.addaAddress(newAddress, isBLorBLXinstrction(Instrction1, Instrction0)|AffterCPSIE_i);
+                        newbp.addaAddress(newAddress, isBLorBLXinstrction(Instrction1, Instrction0)|AfterCPSID_i);
                         // Runs after the flag is stored, so a disable instruction's own line is
                         // not marked; the state carries across headers and files.
                         isCPSIxI_instrction(Instrction1, Instrction0);
@@ -141,7 +141,7 @@ namespace Uart_Debug
             }
             return rt;
         }
-        private static uint AffterCPSIE_i = 0;
+        private static uint AfterCPSID_i = 0;
         /// <summary>
         /// 判断是否有cpsie i cpsid i
         /// </summary>
@@ -154,13 +154,13 @@ namespace Uart_Debug
             // unchanged.
             if (instrctionLow16bit == 0xB672)
             {
-                AffterCPSIE_i = 1; 
+                AfterCPSID_i = 1; 
             }
             else if (instrctionLow16bit == 0xb662)
             {
-                AffterCPSIE_i = 0; ;
+                AfterCPSID_i = 0; ;
             }
-            return AffterCPSIE_i;
+            return AfterCPSID_i;
         }
         /// <summary>
         /// Returns 2 when no entry matches, otherwise bit 0 of the last matching entry's flags. A
@@ -199,7 +199,7 @@ namespace Uart_Debug
                     lbp = Listfile[file];
                     foreach (bp b in lbp)
                     {
-                        if (b.Contains1(address))
+                        if (b.Contains(address))
                             filerow = file + ":" + b.Row;
                     }
                 }
@@ -217,7 +217,7 @@ namespace Uart_Debug
                     lbp = Listfile[file];
                     foreach (bp b in lbp)
                     {
-                        if (b.Contains1(address))
+                        if (b.Contains(address))
                             endaddress = b.EndAddress;
                     }
                 }
@@ -233,10 +233,10 @@ namespace Uart_Debug
                 if (file != "SYMBOLTABLE")
                 {
                     lbp = Listfile[file];
-                    foreach (bp bexter in lbp)
+                    foreach (bp b in lbp)
                     {
-                        if (bexter.Contains1(startAddress))
-                            howMuch =   bexter.howMuchBLandBLX(startAddress, endAddress);
+                        if (b.Contains(startAddress))
+                            howMuch =   b.howMuchBLandBLX(startAddress, endAddress);
                     }
                 }
             }
@@ -251,24 +251,24 @@ namespace Uart_Debug
              uint rt = 0;
             List<bp> lbp;
             bool existThiscpsi=false;
-            bool existCPSIe_I = false;
+            bool existCPSID_I = false;
             foreach (string file in Listfile.Keys)
             {
                 if (file != "SYMBOLTABLE")
                 {
                     lbp = Listfile[file];
-                    foreach (bp bexter in lbp)
+                    foreach (bp b in lbp)
                     {
-                        if (!existThiscpsi && bexter.Contains1(startAddress))  existThiscpsi= true;
+                        if (!existThiscpsi && b.Contains(startAddress))  existThiscpsi= true;
                         // A non-short-circuit '&' is used; with two bools it gives the same
                         // result.
-                        if (!existCPSIe_I & existThiscpsi)
+                        if (!existCPSID_I & existThiscpsi)
                         {
-                            if ((bexter.Instrction & 0x01) == 0x01)          existCPSIe_I = true;
+                            if ((b.Instrction & 0x01) == 0x01)          existCPSID_I = true;
                         }
-                        if (existCPSIe_I && (bexter.Instrction & 0x01) == 0)
+                        if (existCPSID_I && (b.Instrction & 0x01) == 0)
                         {
-                            rt = bexter.Address;
+                            rt = b.Address;
                             return rt;
                         }
                     }

@@ -21,7 +21,7 @@ namespace Uart_Debug
             }
         }
 
-        public bool Contains1(uint address)
+        public bool Contains(uint address)
         {
             return address >= Address && address <= EndAddress;
         }
