@@ -210,7 +210,7 @@ namespace Uart_Debug
         private static DEBUGER_STATU getDebugerStatu(string statu)
         {
             DEBUGER_STATU retStatu;
-            switch ((statu))
+            switch (statu)
             {
                 case "nodebug":
                     retStatu = DEBUGER_STATU.nodebug;
@@ -252,7 +252,7 @@ namespace Uart_Debug
         {
             // The first byte is a reply code, and the rest is ASCII text, decoded with
             // byteArray.Length - 1 as the length.
-            int mp = ((byte[])byteArray)[0];
+            int mp = byteArray[0];
             string mesg = System.Text.Encoding.ASCII.GetString(byteArray, 1, byteArray.Length - 1);
 
             switch (mp)

@@ -158,7 +158,7 @@ namespace Uart_Debug
             }
             else if (instrctionLow16bit == 0xb662)
             {
-                AfterCPSID_i = 0; ;
+                AfterCPSID_i = 0;
             }
             return AfterCPSID_i;
         }
@@ -328,8 +328,6 @@ namespace Uart_Debug
         {
             int i;
 
-            string lineStr=string.Empty;
-
             i = 0;
             int index1=0, index=0;
             while (i < listFileLines.Length)
@@ -445,7 +443,7 @@ namespace Uart_Debug
                 proc.BeginErrorReadLine();
                 proc.StandardInput.WriteLine(CombinationStr + "&exit");
                 proc.StandardInput.AutoFlush = true;
-                string res = proc.StandardOutput.ReadToEnd();
+                proc.StandardOutput.ReadToEnd();
                 proc.WaitForExit();
                 proc.Close();
                 if (File.Exists(listPath))

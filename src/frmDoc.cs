@@ -235,7 +235,7 @@ namespace Uart_Debug
             // Files are read with the system's ANSI code page rather than a fixed encoding.
             text.Encoding = System.Text.Encoding.Default;
             text.EnableFolding = false;
-            text.Font = new System.Drawing.Font("宋体", 14F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            text.Font = new System.Drawing.Font("宋体", 14F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 134);
             text.ForeColor = System.Drawing.Color.Black;
             
             text.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -252,7 +252,6 @@ namespace Uart_Debug
             text.ShowHRuler = false;
             text.ShowInvalidLines = false;
             text.ShowMatchingBracket = true;
-            var b = text.EnableFolding;
             text.ShowSpaces = false;
             text.ShowTabs = false;
             text.ShowVRuler = false;
@@ -283,8 +282,6 @@ namespace Uart_Debug
             if (canSetBreakkPoint)
             {
                 ICSharpCode.TextEditor.TextArea ta = (ICSharpCode.TextEditor.TextArea)sender;
-                ICSharpCode.TextEditor.TextEditorControl editor = this.myselfDoc.textEditorControl1;
-                ICSharpCode.TextEditor.Caret caret = ta.Caret;
 
                 // Caret positions are 0-based, while the status bar shows them 1-based.
                 int currLine = ta.Caret.Line + 1;
@@ -307,7 +304,6 @@ namespace Uart_Debug
                     {
                         ta.Caret.Line = lineNo;
                     }
-                    ICSharpCode.TextEditor.TextLocation oldLocation = caret.Position;
                     // getLineMarker moves the caret to lineNo as a side effect. A red marker on
                     // the line is taken to mean a breakpoint is already set there, so the click
                     // clears it; otherwise the click sets one.
@@ -367,7 +363,7 @@ namespace Uart_Debug
                 {
                     // The address is sent as lowercase hex without a prefix. For example, address
                     // 0x8000120 becomes the command "B=8000120".
-                    string cmdStr = "B=" + Convert.ToString((long)address, 16);
+                    string cmdStr = "B=" + Convert.ToString(address, 16);
                     Debuger.ExecuteCommander(cmdStr);
                 }
             }
@@ -410,7 +406,7 @@ namespace Uart_Debug
 
                     // Clearing uses the same address lookup as setting, sent as "C=" plus the
                     // address in hex.
-                    string cmdStr = "C=" + Convert.ToString((long)address, 16);
+                    string cmdStr = "C=" + Convert.ToString(address, 16);
                     Debuger.ExecuteCommander(cmdStr);
                 }
             }
@@ -519,7 +515,6 @@ namespace Uart_Debug
         public void CancelHighLight(TextMarker m)
         {
             ICSharpCode.TextEditor.TextEditorControl editorControl1;
-            List<ICSharpCode.TextEditor.Document.TextMarker> mkList = new List<ICSharpCode.TextEditor.Document.TextMarker>();
             editorControl1 = activeDoc.textEditorControl1;
             // The marker is removed from the active document's editor, which may not be this
             // window.

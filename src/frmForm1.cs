@@ -190,7 +190,7 @@ namespace Uart_Debug
             // The start breakpoint setting is tried in a fixed order: first as a symbol name, then
             // as the "开中断之后" keyword, then as a "0x" hex address. A value of 0 means "not resolved
             // yet", so each later branch runs only when the earlier lookups gave 0.
-            uint addr = (uint)ListFile.GetaSymbolAddress(uart_debug._03_Form.AppSettings.Default.startBreakPoint);
+            uint addr = ListFile.GetaSymbolAddress(uart_debug._03_Form.AppSettings.Default.startBreakPoint);
             if (addr != 0)  //设置的起始断点是一个标号
             {
             }
@@ -768,7 +768,7 @@ namespace Uart_Debug
                 // parses on the next connect.
                 uart_debug._03_Form.AppSettings.Default.startBreakPoint = "0x" + addr.ToString("X");
                 uart_debug._03_Form.AppSettings.Default.Save();
-                MessageBox.Show("设置为启动断点成功！\n 将在下次连接调试器时生效！"); ;
+                MessageBox.Show("设置为启动断点成功！\n 将在下次连接调试器时生效！");
 
             }
             else if (failcode == 1)
