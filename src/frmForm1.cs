@@ -688,14 +688,18 @@ namespace Uart_Debug
         private void btn_setbreakpoint_Click(object sender, EventArgs e)
         {
             frmDoc current = frmDoc.ActiveDoc;
-            // -1 is passed to the document instead of a line number. The handler assumes an active
-            // document exists.
+            // -1 is passed to the document instead of a line number. With no active document (its
+            // tab closed) the handler does nothing.
+            if (current == null)
+                return;
             current.SetABreakPointInDoc(-1);
         }
 
         private void btn_cancelBreakPoint_Click(object sender, EventArgs e)
         {
             frmDoc current = frmDoc.ActiveDoc;
+            if (current == null)
+                return;
             current.CancelABreakPointInDoc(-1);
 
         }
@@ -712,6 +716,8 @@ namespace Uart_Debug
             uint addr;
             uint failcode;
             int lineindex = frmDoc.getCurrLine();
+            if (frmDoc.ActiveDoc == null)
+                return;
 
             // CanBeABreakPoint returns 0 when the line is usable, 1 when the line lies after an
             // interrupt-disable instruction, and any other value when the line is not an
@@ -760,6 +766,8 @@ namespace Uart_Debug
             uint addr;
             uint failcode;
             int lineindex = frmDoc.getCurrLine();
+            if (frmDoc.ActiveDoc == null)
+                return;
 
             failcode = ListFile.CanBeABreakPoint(frmDoc.ActiveDoc.DocName, lineindex.ToString(), out addr);
             if (failcode == 0)

@@ -129,6 +129,17 @@ namespace uart_debug.Tests
         }
 
         [Fact]
+        public void RunToCursorWithTheSourceTabClosedDoesNothing()
+        {
+            frmDoc.ActiveDoc.Close();
+            Assert.Null(frmDoc.ActiveDoc);
+
+            Click("bnt_runto");
+            Assert.Equal(DEBUGER_STATU.stop, Debuger.DebugerStatu);
+            Assert.True(Enabled("bnt_runto") && Enabled("btnRun") && Enabled("btn_track"));
+        }
+
+        [Fact]
         public void PauseRebootStateAndExitChangeTheButtons()
         {
             Click("btnRun");
