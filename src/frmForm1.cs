@@ -750,9 +750,9 @@ namespace Uart_Debug
             btn_setBreakPoint.Visible = visable;
             btn_cancelBreakPoint.Visible = visable;
             btn_setStartBreakPoint.Visible = visable;
-            // The three breakpoint buttons follow visable; the margin click width is 18 only while
-            // the set-breakpoint button is shown and enabled, else -1.
-            frmDoc.BreakPointClickWidth = ((btn_setBreakPoint.Visible == true) && (btn_setBreakPoint.Enabled == true)) ? 18 : -1;
+            // The three breakpoint buttons follow visable; the margin click width is 18 while a
+            // session is on, whether the buttons are shown or not, else -1.
+            frmDoc.BreakPointClickWidth = (Debuger.DebugerStatu != DEBUGER_STATU.nodebug) ? 18 : -1;
         }
 
         private void mnu_DebugerSeting_Click(object sender, EventArgs e)

@@ -140,6 +140,22 @@ namespace uart_debug.Tests
         }
 
         [Fact]
+        public void AMarginClickAfterSavingTheSettingsSetsABreakpoint()
+        {
+            frmDoc main = frmDoc.ActiveDoc;
+            Settings.Default.showAllButton = false;
+            form.changeSetting();
+
+            // The user clicks back into main.c, which makes it the active document again.
+            TextArea area = Editor(main).ActiveTextAreaControl.TextArea;
+            area.Focus();
+            Assert.True(Sample.WaitFor(() => frmDoc.ActiveDoc == main));
+            int y = 8 * area.TextView.FontHeight + area.TextView.FontHeight / 2 - area.VirtualTop.Y;
+            main.TextArea_MouseClick(area, new MouseEventArgs(MouseButtons.Left, 1, 5, y, 0));
+            Assert.True(Sample.WaitFor(() => main.getLineMarker(8) != null));
+        }
+
+        [Fact]
         public void PauseRebootStateAndExitChangeTheButtons()
         {
             Click("btnRun");
